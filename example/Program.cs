@@ -67,7 +67,7 @@ using UnityEngine.UI;
             StandIn.Reset();
             var tnt = new GameObject("TNT", new TNTScript(), new Animator());
             var player = new GameObject("Player") { tag = "Player" };
-            foreach (var distance in new[] { 3f, 1.5f, 0f })
+            foreach (var distance in new[] { 3f, 1.5f, 0.5f })
             {
                 player.transform.position = new Vector3(distance, 0, 0);
                 StandIn.Step();

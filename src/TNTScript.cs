@@ -35,9 +35,8 @@ using Object = UnityEngine.Object;
                 anims.SetBool("CountDown", true);
                 anims.SetBool("Explode", false);
             }
-            // Distance is never negative, so this holds only when the two positions coincide. It
-            // is checked second, so Explode wins that frame.
-            if (Dist <= 0)
+            // Within 1 unit it explodes. It is checked second, so Explode wins that frame.
+            if (Dist <= 1)
             {
                 anims.SetBool("CountDown", false);
                 anims.SetBool("Explode", true);

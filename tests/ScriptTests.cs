@@ -143,8 +143,9 @@ using Xunit;
         [Theory]
         [InlineData(3f, false, false)]
         [InlineData(1.5f, true, false)]
+        [InlineData(0.5f, false, true)]
         [InlineData(0f, false, true)]
-        public void TNT_counts_down_near_the_player_and_explodes_on_the_spot(float distance, bool countDown, bool explode)
+        public void TNT_counts_down_near_the_player_and_explodes_close_by(float distance, bool countDown, bool explode)
         {
             var tnt = new GameObject("TNT", new TNTScript(), new Animator());
             new GameObject("Player") { tag = "Player" }.transform.position = new Vector3(distance, 0, 0);
