@@ -1,6 +1,7 @@
 // Plays the engine's part: makes the objects, runs the frames through the stand-in and prints what
 // the scripts did.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -36,7 +37,7 @@ using UnityEngine.UI;
             var spawn = new GameObject("Spawn", new SpiderSpawn { spider = new GameObject("Spider", new SpiderDie1 { HitCount = 3 }) });
             spawn.transform.position = new Vector3(4, 1, 0);
             StandIn.Step();
-            var spider = System.Linq.Enumerable.Single(StandIn.Scene, o => o.name == "Spider(Clone)");
+            var spider = StandIn.Scene.Single(o => o.name == "Spider(Clone)");
             Console.WriteLine($"spider: spawned at {spider.transform.position}");
             while (!Explosions1.exploded)
             {
