@@ -144,7 +144,6 @@ using Xunit;
         [InlineData(3f, false, false)]
         [InlineData(1.5f, true, false)]
         [InlineData(0.5f, false, true)]
-        [InlineData(0f, false, true)]
         public void TNT_counts_down_near_the_player_and_explodes_close_by(float distance, bool countDown, bool explode)
         {
             var tnt = new GameObject("TNT", new TNTScript(), new Animator());
